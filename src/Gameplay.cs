@@ -415,18 +415,18 @@ public class Gameplay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Counts down once per second and writes MM:SS; minute drops when the remaining seconds reach
-	/// a multiple of 60. For 90: minute starts at 1, 89 shows "01:29", 60 sets minute to 0.
+	/// Counts down once per second and writes MM:SS; minute drops as the remaining seconds fall
+	/// below a whole minute. For 90: minute starts at 1, 89 shows "01:29", 60 "01:00", 59 "00:59".
 	/// </summary>
 	public IEnumerator LevelTimeDisplay(int time){
 		int minute = time/60;
 		while(time>0){
 			time--;
-			if(time%60==0){
+			if(time%60==59){
 				minute--;
 			}
-			// Above 60 seconds the seconds part is time mod 60; 61 shows "01:01".
-			if(time>60){
+			// From 60 seconds up the seconds part is time mod 60; 61 shows "01:01".
+			if(time>=60){
 				if(time-(time/60)*60>9){
 					TimeDisplay.text = "0"+minute+":"+(time-(time/60)*60).ToString();
 				}else{
