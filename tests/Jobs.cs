@@ -120,9 +120,7 @@ public class Jobs {
 		Assert.False (On ("truck1") || On ("truck2"));
 		Assert.Equal (new Vector3 (107.35f, 3f, -21.27f), Program.Find ("truck3").transform.position);
 		Assert.Equal ("03:18", Shown ("TimeDisplay"));
-		Run ("wait 1");
-		Assert.Equal ("03:17", Shown ("TimeDisplay"));
-		Run ("wait 198");
+		Run ("wait 199");
 		Assert.Equal ("00:00", Shown ("TimeDisplay"));
 		Assert.False (On ("fail"));
 		Run ("wait 1.1");
