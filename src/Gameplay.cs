@@ -63,7 +63,7 @@ public class Gameplay : MonoBehaviour {
 	/// <summary>
 	/// Countdown length in seconds for the current level, set in Start from Levels.counter.
 	/// </summary>
-	private int targerTime;
+	private int targetTime;
 	public Text TimeDisplay;
 	private bool TimeOver;
 	/// <summary>
@@ -131,69 +131,69 @@ public class Gameplay : MonoBehaviour {
 		}
 
 		// Each level sets its own start pose and time limit; a counter outside 1 to 10 leaves
-		// targerTime at 0, so the timer ends at once and the level fails.
+		// targetTime at 0, so the timer ends at once and the level fails.
 		if (Levels.counter == 1) {
 			lvl1.SetActive (true);
 			player.transform.position = new Vector3 (116.55f, 3, -27.63f);
 			player.transform.rotation = Quaternion.Euler (0f, -90f, 0);
-			targerTime = 90;
+			targetTime = 90;
 
 		}
 		if (Levels.counter == 2) {
 			lvl2.SetActive (true);
 			player.transform.position = new Vector3 (-18.24f, 2.98f, 67.87f);
 			player.transform.rotation = Quaternion.Euler (0f, -90f, 0);
-			targerTime = 121;
+			targetTime = 121;
 		}
 		if (Levels.counter == 3) {
 			lvl3.SetActive (true);
 			player.transform.position = new Vector3 (109.96f, 3f, -25.47f);
 			player.transform.rotation = Quaternion.Euler (0f, -90f, 0);
-			targerTime = 181;
+			targetTime = 181;
 		}
 		if (Levels.counter == 4) {
 			lvl4.SetActive (true);
 			player.transform.position = new Vector3 (107.35f, 3f, -21.27f);
 			player.transform.rotation = Quaternion.Euler (0f, 0f, 0);
-			targerTime = 199;
+			targetTime = 199;
 		}
 		if (Levels.counter == 5) {
 			lvl5.SetActive (true);
 			player.transform.position = new Vector3 (218.4f, 3f, -19.03f);
 			player.transform.rotation = Quaternion.Euler (0f, -90f, 0);
-			targerTime = 241;
+			targetTime = 241;
 		}
 		if (Levels.counter == 6) {
 			lvl6.SetActive (true);
 			player.transform.position = new Vector3 (196.82f, 3.00f, -31.00f);
 			player.transform.rotation = Quaternion.Euler (0f, 0f, 0);
-			targerTime = 241;
+			targetTime = 241;
 		}
 		if (Levels.counter == 7) {
 			lvl7.SetActive (true);
 			player.transform.position = new Vector3 (89.34f, 3f, -21.27f);
 			player.transform.rotation = Quaternion.Euler (0f, 0f, 0);
-			targerTime = 201;
+			targetTime = 201;
 		}
 		if (Levels.counter == 8) {
 			lvl8.SetActive (true);
 			player.transform.position = new Vector3 (213.71f, 3f, -21.27f);
 			player.transform.rotation = Quaternion.Euler (0f, -90f, 0);
-			targerTime = 219;
+			targetTime = 219;
 		}
 		if (Levels.counter == 9) {
 			lvl9.SetActive (true);
 			player.transform.position = new Vector3 (112.87f, 3f, -43.90f);
 			player.transform.rotation = Quaternion.Euler (0f, -90f, 0);
-			targerTime = 241;
+			targetTime = 241;
 		}
 		if (Levels.counter == 10) {
 			lvl10.SetActive (true);
 			player.transform.position = new Vector3 (-54.55f, 3f, -136.64f);
 			player.transform.rotation = Quaternion.Euler (0f, 90f, 0);
-			targerTime = 241;
+			targetTime = 241;
 		}
-		StartCoroutine (LevelTimeDisplay (targerTime));
+		StartCoroutine (LevelTimeDisplay (targetTime));
 	}
 
 	// Update is called once per frame
