@@ -43,7 +43,7 @@ public class Store : MonoBehaviour {
 	void Update () {
 		// Reread each frame so the shown balance follows purchases at once.
 		coin = PlayerPrefs.GetInt ("Totalcoin");
-		cointxt.text = string.Empty + coin.ToString ();
+		cointxt.text = coin.ToString ();
 		// Truck 1 is always free and selectable; trucks 2 and 3 can be selected only once "T2" or
 		// "T3" is stored.
 		if (counter == 1) {
@@ -139,10 +139,10 @@ public class Store : MonoBehaviour {
 	/// </summary>
 	public void Purchase(){
 		if (counter == 2) {
-			int a = PlayerPrefs.GetInt ("Totalcoin");
-			if (a >= 500) {
-				a -= 500;
-				PlayerPrefs.SetInt ("Totalcoin", a);
+			int coins = PlayerPrefs.GetInt ("Totalcoin");
+			if (coins >= 500) {
+				coins -= 500;
+				PlayerPrefs.SetInt ("Totalcoin", coins);
 				PlayerPrefs.SetInt ("T2", 1);
 				StartCoroutine ("PurchaseThnks");
 			} else {
@@ -151,10 +151,10 @@ public class Store : MonoBehaviour {
 			}
 		}
 		if (counter == 3) {
-			int b = PlayerPrefs.GetInt ("Totalcoin");
-			if (b >= 1000) {
-				b -= 1000;
-				PlayerPrefs.SetInt ("Totalcoin", b);
+			int coins = PlayerPrefs.GetInt ("Totalcoin");
+			if (coins >= 1000) {
+				coins -= 1000;
+				PlayerPrefs.SetInt ("Totalcoin", coins);
 				PlayerPrefs.SetInt ("T3", 1);
 				StartCoroutine ("PurchaseThnks");}
 			else {
